@@ -13,6 +13,7 @@ public class God : MonoBehaviour {
     public int totalCoins;
     public bool soundEnable = true;
     public string leaderboardId = "CgkI-aLiuI8KEAIQAA";
+    public string phpController = "http://timeserver.example/phpcontroller.php";
 
     public int bestScore;
     public int[] worlds = new int[7];
@@ -207,7 +208,6 @@ public class God : MonoBehaviour {
 	}
 
     public IEnumerator GetServerTime () {
-        string phpController = "http://timeserver.example/phpcontroller.php";
         string post_url = phpController + "?action=getservertime";
         WWW hs_post = new WWW (post_url);
         yield return hs_post;

@@ -1184,6 +1184,7 @@ public class InGameSceneManager : MonoBehaviour
 		}
 		savedFriends++;
 		SetSavedFriends();
+		SetScore ();
 	}
 
 	public void SetMiniComboHit ()

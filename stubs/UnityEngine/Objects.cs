@@ -52,7 +52,8 @@ namespace UnityEngine
         {
             this.name = name;
             sceneRoot = inScene;
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            components.Add(transform);
             if (inScene)
                 PlayerLoop.roots.Add(this);
         }
