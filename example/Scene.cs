@@ -118,7 +118,7 @@ public static class Scene
         m.spawnPoints[0].position = new Vector3(-6, -16, 6);
         m.spawnPoints[1].position = new Vector3(6, -16, 6);
         var pools = Obj("Pools").transform;
-        m.pigs = Creatures<BaseEnemy>("Pig", pools, 3, 8);
+        m.pigs = Creatures<Pig>("Pig", pools, 3, 8);
         m.bombs = Creatures<Bomb>("Bomb", pools, 3, 6);
         m.secretBoxes = Creatures<SecretBox>("SecretBox", pools, 3, 9);
         m.coinFx = Pool("CoinFx", pools, 4, 0.5f);

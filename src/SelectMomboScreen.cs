@@ -247,6 +247,7 @@ public class SelectMomboScreen : MonoBehaviour, IPointerDownHandler, IPointerUpH
         backBt.SetActive(false);
         updateIt = false;
         buyButton.SetActive(false);
+        Store.Purchase("mombo_" + (currentPurchase + 1), () => PurchaseSuccessful(currentPurchase), PurchaseFailed);
     }
 
 
