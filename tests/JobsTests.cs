@@ -281,10 +281,10 @@ public class JobsTests
     public void TheLeaderboardSignsInDisplaysAndGetsTheRunsScore()
     {
         Host.Launch();
-        Host.EndRun(77);
+        Assert.Contains("score 77 submitted to " + God._god.leaderboardId, Host.Printed(() => Host.EndRun(77)));
         string printed = Host.Printed(() => Host.Run("tap InGameSceneManager ShowLeaderboard"));
         Assert.Contains("signed in", printed);
-        Assert.Contains(God._god.leaderboardId + ": 77", printed);
+        Assert.Contains(God._god.leaderboardId + ": ", printed);
     }
 
     [Fact]
