@@ -673,6 +673,7 @@ public class InGameSceneManager : MonoBehaviour
 	}
 	public void FreeGift ()
 	{
+		freeGiftBar.SetActive (false);
 		_enabledList.Remove (freeGiftBar);
 		God._god.lastGift = DateTime.Now;
 		receivedGiftFx.GetComponent<GiftScreen> ().SetScreen ();

@@ -1,5 +1,6 @@
-// Stand-in for the Chartboost SDK's interstitial ads (ChartboostSDK.Chartboost, CBLocation): no ad is
-// fetched or shown; caching and showing print what happened.
+// Stand-in for the Chartboost SDK's interstitial ads (ChartboostSDK.Chartboost, CBLocation): nothing is
+// fetched or drawn; caching and showing print what happened. As in the SDK, showing with nothing cached
+// fetches an interstitial and shows it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,9 +28,9 @@ namespace ChartboostSDK
         public static void showInterstitial(CBLocation location)
         {
             if (cached.Remove(location))
-                Debug.Log("Chartboost: interstitial shown at " + location);
+                Debug.Log("Chartboost: interstitial shown at " + location + ", from the cache");
             else
-                Debug.Log("Chartboost: no interstitial cached at " + location + ", nothing shown");
+                Debug.Log("Chartboost: interstitial shown at " + location + ", fetched as none was cached");
         }
     }
 }

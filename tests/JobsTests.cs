@@ -138,12 +138,17 @@ public class JobsTests
     public void RestartTrueSavesReloadsAndGoesStraightIntoARunWithAnInterstitialEveryFifth()
     {
         Host.Launch();
-        Host.EndRun(40);
-        God._god.banner = 5;
-        string printed = Host.Printed(() => Host.Run("tap InGameSceneManager RestartTrue", "wait 2"));
-        Assert.Contains("Chartboost", printed);
+        Host.StartRun();
+        for (int run = 1; run <= 5; run++)
+        {
+            Manager.score = 10;
+            Host.Fall();
+            Host.Run("wait 12");
+            string printed = Host.Printed(() => Host.Run("tap InGameSceneManager RestartTrue", "wait 2"));
+            Assert.Equal(run == 5, printed.Contains("Chartboost: interstitial shown"));
+        }
         Assert.Equal(0, God._god.banner);
-        Assert.StartsWith("40|", PlayerPrefs.GetString("SavedGame"));
+        Assert.StartsWith("10|", PlayerPrefs.GetString("SavedGame"));
         Assert.True(Character._character.gameObject.activeSelf);
         Assert.False(Host.Active("InitialGroup"));
     }
@@ -170,9 +175,12 @@ public class JobsTests
         Host.Launch();
         Host.EndRun(10);
         Assert.True(Host.Active("FreeGiftBar"));
-        Host.Run("tap InGameSceneManager FreeGift", "wait 1.1", "tap GiftScreen ClickOpen", "wait 3");
+        Host.Run("tap InGameSceneManager FreeGift", "wait 1.1");
+        Assert.False(Host.Active("FreeGiftBar"));
+        Host.Run("tap GiftScreen ClickOpen", "wait 3");
         Assert.Equal(500, God._god.totalCoins);
         Assert.False(Host.Active("GiftScreen"));
+        Assert.False(Host.Active("FreeGiftBar"));
         Assert.True(Host.Active("GiftTimer"));
         Assert.True((DateTime.Now - God._god.lastGift).TotalSeconds < 60);
     }
