@@ -1,6 +1,6 @@
 // Stand-in for the Chartboost SDK's interstitial ads (ChartboostSDK.Chartboost, CBLocation): nothing is
-// fetched or drawn; caching and showing print what happened. As in the SDK, showing with nothing cached
-// fetches an interstitial and shows it.
+// drawn; caching and showing print what happened. As in the SDK, showing with nothing cached fetches an
+// interstitial and shows it.
 using System.Collections.Generic;
 using UnityEngine;
 
