@@ -165,9 +165,10 @@ public class Character : MonoBehaviour
 
         scaleFactor = t;
         // gigante stays true 0.3 s after shrinking, so bombs are still absorbed while the scale
-        // eases back down.
+        // eases back down; a Grow started in that time keeps it.
         yield return new WaitForSeconds(0.3f);
-        gigante = false;
+        if (bigMomboPwr <= 0.0f)
+            gigante = false;
     }
 
     /// <summary>
@@ -179,7 +180,7 @@ public class Character : MonoBehaviour
         superPower = true;
         dash = false;
 
-        StopCoroutine(InGameSceneManager._inGameSceneManager.ChangeWeather());
+        InGameSceneManager._inGameSceneManager.StopCoroutine(InGameSceneManager._inGameSceneManager.we);
         _rigdbody.useGravity = false;
         _rigdbody.velocity = new Vector3(0, 0, 0);
 
@@ -383,7 +384,8 @@ public class Character : MonoBehaviour
 
             if (currentParticles >= _particles.Length)
                 currentParticles = 0;
-            
+
+            InGameSceneManager._inGameSceneManager.SetHit();
             dash = false;
             // Brief lockout so SprintDown cannot start a new dash straight after a bounce.
             dashTimer = Time.time + 0.1f;

@@ -85,7 +85,8 @@ public class DailyReward : MonoBehaviour
         buttonGift.SetActive(false);
         backTomorrow.SetActive(true);
 
-        StartCoroutine(GetCoins(coins));
+        God._god.totalCoins += coins;
+        InGameSceneManager._inGameSceneManager.StartCoroutine(GetCoins(coins));
         God._god.Save();
     }
 
@@ -93,7 +94,6 @@ public class DailyReward : MonoBehaviour
     {
         rewardGroup.SetActive(true);
         yield return new WaitForSeconds(1);
-        God._god.totalCoins += amount;
         InGameSceneManager._inGameSceneManager.SetCoinHUD();
         yield return new WaitForSeconds(1);
         rewardGroup.SetActive(false);

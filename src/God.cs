@@ -218,10 +218,11 @@ public class God : MonoBehaviour {
             gotTime = false;
         }else
         {
-            gotTime = true;
-            // A reply that isn't an integer number of seconds makes Int32.Parse throw. The
-            // coroutine then ends with gotTime already true and currentDateTime unchanged.
-            currentDateTime = UnixTimeStampToDateTime(Int32.Parse(hs_post.text));    
+            // A reply that isn't an integer number of seconds counts as no time.
+            int t;
+            gotTime = Int32.TryParse(hs_post.text, out t);
+            if (gotTime)
+                currentDateTime = UnixTimeStampToDateTime(t);
         }
    
     }

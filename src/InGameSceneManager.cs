@@ -142,7 +142,8 @@ public class InGameSceneManager : MonoBehaviour
 	public GameObject dailyrewardBt;
 
 
-	IEnumerator we;
+	[HideInInspector]
+	public IEnumerator we;
 
 	void Awake()
 	{
@@ -260,9 +261,8 @@ public class InGameSceneManager : MonoBehaviour
 
 	public IEnumerator ChangeWeather ()
 	{
-		// Blends until the camera background is within 0.3 of the target color. It compares
-		// Camera.main, not the sky renderer being lerped.
-		while (Vector4.Distance(Camera.main.backgroundColor, _backgrounds[currentBackgound]._colors[currentWeather].backgroundColor) > 0.3f)
+		// Blends until the sky is within 0.3 of the target color.
+		while (Vector4.Distance(sky.color, _backgrounds[currentBackgound]._colors[currentWeather].backgroundColor) > 0.3f)
 		{
 			sky.color = Color.Lerp(sky.color, _backgrounds[currentBackgound]._colors[currentWeather].backgroundColor, Time.deltaTime * 0.4f);
 			RenderSettings.ambientLight = Color.Lerp(RenderSettings.ambientLight, _backgrounds[currentBackgound]._colors[currentWeather].lightColor, Time.deltaTime * 0.5f);
@@ -509,7 +509,7 @@ public class InGameSceneManager : MonoBehaviour
 
 			// Carried-over progress is kept just below the new requirement, so one run never earns
 			// two gifts.
-			if (currentScore > xpNeeded)
+			if (currentScore >= xpNeeded)
 				God._god.currentGiftXp = (int)xpNeeded - 1;
 			else
 				God._god.currentGiftXp = (int)currentScore;
@@ -1210,7 +1210,11 @@ public class InGameSceneManager : MonoBehaviour
 			God._god.weatherTimes[currentWeather] ++;
 			frontBar.sprite = barSprites[currentWeather];
 			if (!Character._character.superPower)
+			{
+				StopCoroutine (we);
+				we = ChangeWeather ();
 				StartCoroutine (we);
+			}
 			// The next bar needs more saves at higher levels, e.g. initial 10 + level 3 *
 			// increment 2 = 16.
 			savesPerLevel = initialSavesPerLevel + (int)gameLevel * savesPerLevelIncrement;

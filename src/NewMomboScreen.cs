@@ -15,6 +15,10 @@ public class NewMomboScreen : MonoBehaviour {
 
     public void OpenDoor()
     {
+        // With every mombo from 1 on unlocked there is nothing to draw, so nothing is paid.
+        if (System.Array.FindIndex(God._god._mombos, 1, m => !m.unlocked) < 0)
+            return;
+
         backBt.SetActive(false);
         newMomboBt.SetActive(false);
         // Costs 500 coins, the same threshold that shows newMomboBt.
@@ -51,8 +55,8 @@ public class NewMomboScreen : MonoBehaviour {
         }
         else
         {
-            // The int Random.Range excludes Count, so any locked mombo can be drawn. The list
-            // needs at least one entry.
+            // The int Random.Range excludes Count, so any locked mombo can be drawn. OpenDoor
+            // starts this only while one is locked.
             index = possibleNewMombos[Random.Range(0, possibleNewMombos.Count)];
         }
 

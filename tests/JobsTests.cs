@@ -167,6 +167,15 @@ public class JobsTests
         Assert.True(Host.Active("BackTomorrow"));
         Host.Run("tap DailyReward SetActive false");
         Assert.False(Host.Active("DailyRewardBt"));
+
+        // Closed within a second of the claim: the coins are still paid, saved and shown.
+        Host.Launch();
+        God._god.gotTime = true;
+        God._god.currentDateTime = DateTime.Now;
+        Host.Run("tap DailyReward SetActive true", "tap DailyReward GetReward", "tap DailyReward SetActive false", "wait 2.5");
+        Assert.Equal(100, God._god.totalCoins);
+        Assert.StartsWith("0|100|", PlayerPrefs.GetString("SavedGame"));
+        Assert.Equal("100", Host.Text("Coins"));
     }
 
     [Fact]
@@ -247,6 +256,16 @@ public class JobsTests
         Assert.True(God._god._mombos[m].unlocked);
         Assert.True(Host.Active("SelectMomboScreen"));
         Assert.False(Host.Active("NewMomboScreen"));
+
+        // With every mombo unlocked there is nothing to open: nothing is paid, the screen stays.
+        Host.Launch();
+        God._god.totalCoins = 600;
+        for (int i = 0; i < God._god._mombos.Length; i++)
+            God._god._mombos[i].unlocked = true;
+        Host.Run("tap NewMomboScreen OpenWindow", "tap NewMomboScreen OpenDoor", "wait 4");
+        Assert.Equal(600, God._god.totalCoins);
+        Assert.True(Host.Active("NewMomboBackBt"));
+        Assert.True(Host.Active("OpenDoorBt"));
     }
 
     [Fact]
