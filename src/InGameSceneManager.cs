@@ -189,13 +189,13 @@ public class InGameSceneManager : MonoBehaviour
 		int r = God._god.selectedMombo;
 		// Two copies of the selected character: one for the menu and one under the playable
 		// character's model.
-		GameObject _inGameMombo = Instantiate(God._god._mombos[r].model) as GameObject; //Criando momvo iniciaial
+		GameObject _inGameMombo = Instantiate(God._god._mombos[r].model); //Criando momvo iniciaial
 		_inGameMombo.transform.SetParent (_momboInicial.transform, false);
 		_inGameMombo.transform.position = _momboInicial.transform.position;
 			var _animInitialMombo = _inGameMombo.GetComponent<Animator>();
 			_animInitialMombo.enabled = true;
 
-		_inGameMombo = Instantiate (God._god._mombos[r].model) as GameObject;
+		_inGameMombo = Instantiate (God._god._mombos[r].model);
 		_inGameMombo.transform.SetParent(Character._character._model.transform,false);
 		_inGameMombo.transform.position = Character._character._model.transform.position;
 			_animInitialMombo = _inGameMombo.GetComponent<Animator>();
@@ -238,7 +238,7 @@ public class InGameSceneManager : MonoBehaviour
 		{
 			// Pre-builds 25 inactive creatures from unlocked animals only, one per frame to spread
 			// the instantiation cost. The spawner then cycles through them.
-			GameObject _newPigObj = Instantiate(God._god._animais[_possibleAnimals[UnityEngine.Random.Range (0, _possibleAnimals.Count)]].model) as GameObject;
+			GameObject _newPigObj = Instantiate(God._god._animais[_possibleAnimals[UnityEngine.Random.Range (0, _possibleAnimals.Count)]].model);
 			_newPigObj.SetActive (false);
 			_animalsList.Add (_newPigObj);
 			yield return null;
@@ -282,7 +282,7 @@ public class InGameSceneManager : MonoBehaviour
 
 		currentBackgound = God._god._mombos[God._god.selectedMombo].wolrdType;
 
-		var backWorld = Instantiate (_backgrounds[currentBackgound].backgroundPrefab) as GameObject;
+		var backWorld = Instantiate (_backgrounds[currentBackgound].backgroundPrefab);
 		backWorld.transform.position = new Vector3 (0, -38, 0);
 		SetWeather(currentWeather);
 
@@ -323,7 +323,7 @@ public class InGameSceneManager : MonoBehaviour
 
 		currentBackgound = God._god._mombos[God._god.selectedMombo].wolrdType;
 
-		var backWorld = Instantiate (_backgrounds[currentBackgound].backgroundPrefab) as GameObject;
+		var backWorld = Instantiate (_backgrounds[currentBackgound].backgroundPrefab);
 		backWorld.transform.position = new Vector3 (0, -38, 0);
 		SetWeather(currentWeather);
 
@@ -1121,11 +1121,9 @@ public class InGameSceneManager : MonoBehaviour
 	public void SetHit ()
 	{
 		
-		float cp = ((float)currentCombo);
-    
 		// The window grows with level and shrinks with combo length. At level 5 and combo 30 it is
 		// 1 + 0.2 - 0.5 = 0.7; the floor below keeps it at least 0.25.
-		comboTimerSize = 1 + gameLevel / 25 - (cp / 60);
+		comboTimerSize = 1 + gameLevel / 25 - (currentCombo / 60f);
 		
 		if (comboTimerSize < 0.25f)
 		{
