@@ -151,19 +151,18 @@ public class Character : MonoBehaviour
     {
         // Keeps the scale from before growing so it can be restored; a second Grow is never
         // started while bigMomboPwr is above zero.
-        float t = scaleFactor;
-        float _t = scaleFactor * 2.0f;
+        float initialScale = scaleFactor;
         gigante = true;
-        scaleFactor = _t;
+        scaleFactor = scaleFactor * 2.0f;
 
         bigMomboPwr = 14.0f;
         while(bigMomboPwr > 0.0f)
         {
             bigMomboPwr = bigMomboPwr - 0.1f;
-            yield return new WaitForSeconds(0.1f); ;
+            yield return new WaitForSeconds(0.1f);
         }
 
-        scaleFactor = t;
+        scaleFactor = initialScale;
         // gigante stays true 0.3 s after shrinking, so bombs are still absorbed while the scale
         // eases back down; a Grow started in that time keeps it.
         yield return new WaitForSeconds(0.3f);

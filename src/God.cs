@@ -182,9 +182,7 @@ public class God : MonoBehaviour {
     /// </summary>
     public double NewPresent(DateTime t)
     {   
-        DateTime current = System.DateTime.Now;
-        double elapsedDuration = (current - t).TotalSeconds;
-        return elapsedDuration;
+        return (DateTime.Now - t).TotalSeconds;
 
     }
 		
@@ -194,12 +192,9 @@ public class God : MonoBehaviour {
 	/// </summary>
 	public double NewDailyReward(DateTime t)
 	{
-		DateTime current = currentDateTime;
-        double elapsedDuration;
         if (gotTime)
         {
-            elapsedDuration = (current - t).TotalSeconds;
-		  return elapsedDuration;
+            return (currentDateTime - t).TotalSeconds;
         }else
         {
             return 0;
