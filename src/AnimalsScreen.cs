@@ -32,7 +32,7 @@ public class AnimalsScreen : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 	/// newAnimals is indexed by id - 3, so reveals need ids of 3 or more. The initial 3 points at
 	/// slot 0.
 	/// </summary>
-	int lastAnmial = 3;
+	int lastAnimal = 3;
 
 	public void Start()
     {
@@ -184,26 +184,26 @@ public class AnimalsScreen : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 		{
 			// Hides the previous reveal model before showing the next. On the first call this
 			// hides slot 0.
-			newAnimals[lastAnmial - 3].SetActive(false);
+			newAnimals[lastAnimal - 3].SetActive(false);
 			fogos.SetActive(false);
 
 			newAnimScreen.SetActive(true);
-			int anmial = God._god._completedQuest[0];
+			int animal = God._god._completedQuest[0];
 			// The queue is consumed from the front, one per call. A call after the last entry
 			// shows the list.
 			God._god._completedQuest.RemoveAt(0);
 			
-			lastAnmial = anmial;
+			lastAnimal = animal;
 
 			fogos.SetActive(true);
 
-			string str = "[AN_" + anmial + "_NAME]";
+			string str = "[AN_" + animal + "_NAME]";
 			newAnimName.text = LocalizationManager.Localize(str) + "\n" + LocalizationManager.Localize("[UNLOCKED]");
-			str = "[AN_" + anmial + "_DESC]";
+			str = "[AN_" + animal + "_DESC]";
 			objCompleted.text = LocalizationManager.Localize(str);
 			newAnimScreen.SetActive(true);
 
-			newAnimals[anmial - 3].SetActive(true);
+			newAnimals[animal - 3].SetActive(true);
 
 			SoundManager._soundManager.UnlockAnimal();
 		}

@@ -13,7 +13,7 @@ public class Character : MonoBehaviour
     /// </summary>
     public static Character _character;
 
-    private Rigidbody _rigdbody;
+    private Rigidbody _rigidbody;
     private Animator _anim;
     private Transform _transform;
 
@@ -73,13 +73,13 @@ public class Character : MonoBehaviour
     {
         _character = this;
 
-        _rigdbody = GetComponent<Rigidbody>();
+        _rigidbody = GetComponent<Rigidbody>();
         _anim = GetComponentInChildren<Animator>();
         _transform = GetComponent<Transform>();
 
         // Initial upward launch of energy * 16, for example energy 2 gives 32 units per second;
         // the object is then hidden until activated elsewhere.
-        _rigdbody.velocity = new Vector3(0, energy * 16, 0);
+        _rigidbody.velocity = new Vector3(0, energy * 16, 0);
         gameObject.SetActive(false);
     }
 
@@ -91,7 +91,7 @@ public class Character : MonoBehaviour
 
         // Squash and stretch from vertical speed: at velocity.y 30 and scaleFactor 1 the target is
         // about (0.89, 1.2, 1), eased in at a rate of ten times deltaTime.
-        _transform.localScale = Vector3.Lerp(_transform.localScale, new Vector3(scaleFactor - Mathf.Abs(_rigdbody.velocity.y / 280), scaleFactor + Mathf.Abs(_rigdbody.velocity.y / 150), scaleFactor), Time.deltaTime * 10);
+        _transform.localScale = Vector3.Lerp(_transform.localScale, new Vector3(scaleFactor - Mathf.Abs(_rigidbody.velocity.y / 280), scaleFactor + Mathf.Abs(_rigidbody.velocity.y / 150), scaleFactor), Time.deltaTime * 10);
     }
 
     /// <summary>
@@ -180,8 +180,8 @@ public class Character : MonoBehaviour
         dash = false;
 
         InGameSceneManager._inGameSceneManager.StopCoroutine(InGameSceneManager._inGameSceneManager.we);
-        _rigdbody.useGravity = false;
-        _rigdbody.velocity = new Vector3(0, 0, 0);
+        _rigidbody.useGravity = false;
+        _rigidbody.velocity = new Vector3(0, 0, 0);
 
         _anim.Play("JetPack");
 
@@ -198,7 +198,7 @@ public class Character : MonoBehaviour
 
         yield return new WaitForSeconds(3.0f);
 
-        _rigdbody.useGravity = true;
+        _rigidbody.useGravity = true;
         _anim.Play("Empty");
        
         superPower = false;
@@ -210,7 +210,7 @@ public class Character : MonoBehaviour
         // applied only when no dash happened.
         if (!dash)
         {
-            _rigdbody.velocity += new Vector3(0, 15.0f, 0);
+            _rigidbody.velocity += new Vector3(0, 15.0f, 0);
         }
     }
 
@@ -228,7 +228,7 @@ public class Character : MonoBehaviour
 
         dash = true;
 
-        _rigdbody.velocity = new Vector2(0, -maxFallSpeed);
+        _rigidbody.velocity = new Vector2(0, -maxFallSpeed);
     }
 
     public void Dash()
@@ -247,11 +247,11 @@ public class Character : MonoBehaviour
         alive = false;
         avisoPowerup.SetActive(false);
         GetComponent<BoxCollider>().enabled = false;
-        _rigdbody.useGravity = false;
+        _rigidbody.useGravity = false;
         // Random.Range with ints excludes the upper bound, so x is between -3 and 2 and y is
         // between 30 and 33.
-        _rigdbody.velocity = new Vector3(Random.Range(-3, 3), Random.Range(30, 34), -50);
-        _rigdbody.angularVelocity = new Vector3(Random.Range(-30, 30), Random.Range(-30, 30), Random.Range(-120, 120));
+        _rigidbody.velocity = new Vector3(Random.Range(-3, 3), Random.Range(30, 34), -50);
+        _rigidbody.angularVelocity = new Vector3(Random.Range(-30, 30), Random.Range(-30, 30), Random.Range(-120, 120));
         _transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
 
         // Sets the duck's cd to -1 on every death path.
@@ -361,7 +361,7 @@ public class Character : MonoBehaviour
         if(other.GetComponent<BaseEnemy>() != null)
         {
             // Only a falling character hits; moving upward passes through objects.
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             if (!dash && superPower)
@@ -374,7 +374,7 @@ public class Character : MonoBehaviour
             _anim.Play("Rotation", 0, 0);
             // Bounce speed of energy * 11.5, for example energy 2 gives 23; the duck uses energy *
             // 14.5.
-            _rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
             _particles[currentParticles].SetActive(true);
 
             // Round-robin pool: the particle is turned off and on again so its effect restarts at
@@ -404,14 +404,14 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<SecretBox>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             other.GetComponent<SecretBox>().Open();
 
             _boxParticles[currentBoxPaticle].SetActive(false);
             _boxParticles[currentBoxPaticle].transform.position = other.transform.position;
-            _rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
             _boxParticles[currentBoxPaticle].SetActive(true);
             _anim.Play("Rotation", 0, 0);
 
@@ -441,7 +441,7 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<Duck>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             other.GetComponent<Duck>().Kick();
@@ -449,7 +449,7 @@ public class Character : MonoBehaviour
             _particles[currentParticles].SetActive(false);
             _particles[currentParticles].transform.position = other.transform.position;
             _anim.Play("Rotation", 0, 0);
-            _rigdbody.velocity = new Vector3(0, (energy * 15.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 15.0f) - (energy / 2.0f), 0);
             _particles[currentParticles].SetActive(true);
 
             currentParticles++;
@@ -477,7 +477,7 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<Bomb>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return; 
             
             // While giant, a bomb only causes a bounce; otherwise it kills the character unless
@@ -494,7 +494,7 @@ public class Character : MonoBehaviour
 			{
 				_anim.Play("Rotation", 0, 0);
                 InGameSceneManager._inGameSceneManager.SetHit();
-				_rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+				_rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
 			}
 
 			other.gameObject.SetActive(false);
@@ -533,7 +533,7 @@ public class Character : MonoBehaviour
     {
         if (other.GetComponent<BaseEnemy>() != null)
         {    
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             if (!dash && superPower)
@@ -544,7 +544,7 @@ public class Character : MonoBehaviour
             _particles[currentParticles].SetActive(false);
             _particles[currentParticles].transform.position = other.transform.position;
             _anim.Play("Rotation", 0, 0);
-            _rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
             _particles[currentParticles].SetActive(true);
 
             currentParticles++;
@@ -570,14 +570,14 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<SecretBox>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             other.GetComponent<SecretBox>().Open();
 
             _boxParticles[currentBoxPaticle].SetActive(false);
             _boxParticles[currentBoxPaticle].transform.position = other.transform.position;
-            _rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
             _boxParticles[currentBoxPaticle].SetActive(true);
             _anim.Play("Rotation", 0, 0);
 
@@ -607,7 +607,7 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<Duck>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             other.GetComponent<Duck>().Kick();
@@ -615,7 +615,7 @@ public class Character : MonoBehaviour
             _particles[currentParticles].SetActive(false);
             _particles[currentParticles].transform.position = other.transform.position;
             _anim.Play("Rotation", 0, 0);
-            _rigdbody.velocity = new Vector3(0, (energy * 15.0f) - (energy / 2.0f), 0);
+            _rigidbody.velocity = new Vector3(0, (energy * 15.0f) - (energy / 2.0f), 0);
             _particles[currentParticles].SetActive(true);
 
             currentParticles++;
@@ -642,7 +642,7 @@ public class Character : MonoBehaviour
         }
         else if (other.GetComponent<Bomb>() != null)
         {
-            if (_rigdbody.velocity.y > 0)
+            if (_rigidbody.velocity.y > 0)
                 return;
 
             if (!gigante)
@@ -657,7 +657,7 @@ public class Character : MonoBehaviour
             {
                 _anim.Play("Rotation", 0, 0);
                 InGameSceneManager._inGameSceneManager.SetHit();
-                _rigdbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
+                _rigidbody.velocity = new Vector3(0, (energy * 12.0f) - (energy / 2.0f), 0);
             }
 
             other.gameObject.SetActive(false);
@@ -695,10 +695,10 @@ public class Character : MonoBehaviour
 
             alive = false;
             GetComponent<BoxCollider>().enabled = false;
-            _rigdbody.useGravity = false;
-            _rigdbody.velocity = new Vector3(0, 0, 0);
+            _rigidbody.useGravity = false;
+            _rigidbody.velocity = new Vector3(0, 0, 0);
             avisoPowerup.SetActive(false);
-            _rigdbody.angularVelocity = new Vector3(Random.Range(-30, 30), Random.Range(-30, 30), Random.Range(-120, 120));
+            _rigidbody.angularVelocity = new Vector3(Random.Range(-30, 30), Random.Range(-30, 30), Random.Range(-120, 120));
             _transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
 
             InGameSceneManager._inGameSceneManager.MomboDeath();
@@ -717,12 +717,12 @@ public class Character : MonoBehaviour
         dash = false;
         if (bombDeath)
         {
-            _rigdbody.rotation = Quaternion.Euler(0, 30, 0);
+            _rigidbody.rotation = Quaternion.Euler(0, 30, 0);
         }
-        _rigdbody.angularVelocity = new Vector3(0, 0, 0);
+        _rigidbody.angularVelocity = new Vector3(0, 0, 0);
         _transform.position = new Vector3(0, -28, 6);        
-        _rigdbody.velocity = new Vector3(0, energy * 16, 0);
-        _rigdbody.useGravity = true;
+        _rigidbody.velocity = new Vector3(0, energy * 16, 0);
+        _rigidbody.useGravity = true;
         GetComponent<BoxCollider>().enabled = true;
 
         alive = true;

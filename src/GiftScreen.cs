@@ -6,7 +6,7 @@ public class GiftScreen : MonoBehaviour
 	public Animator _anim;
 	public TMP_Text amountTxt;
 	public GameObject amountGroup;
-	int amoutToReceive;
+	int amountToReceive;
 
 	/// <summary>
 	/// Starts true, so ClickOpen is ignored until SetOpenFalse is called.
@@ -32,14 +32,14 @@ public class GiftScreen : MonoBehaviour
 		// 300 or 400.
 		if (God._god.totalGifts < 2)
 		{
-			amoutToReceive = 500;
+			amountToReceive = 500;
 		}
 		else
 		{
-			amoutToReceive = Random.Range(2, 5) * 100;
+			amountToReceive = Random.Range(2, 5) * 100;
 		}
 
-		amountTxt.text = amoutToReceive.ToString();
+		amountTxt.text = amountToReceive.ToString();
 	}
 
 	public void SetOpenFalse()
@@ -74,7 +74,7 @@ public class GiftScreen : MonoBehaviour
 
 	public void GetCoins()
 	{
-		God._god.totalCoins += amoutToReceive;
+		God._god.totalCoins += amountToReceive;
 		InGameSceneManager._inGameSceneManager.SetCoinHUD();
 	}
 }

@@ -92,7 +92,7 @@ public class InGameSceneManager : MonoBehaviour
 	public bool continuar;
 	public TMP_Text continuarTimer;
 	public Text custoReviverTxt;
-	private int coinAmoutRevive;
+	private int coinAmountRevive;
 
 	public Text tutoText;
 	bool tutoClick;
@@ -358,9 +358,9 @@ public class InGameSceneManager : MonoBehaviour
 		cT = 6;
 		// Reviving costs more with level, e.g. level 4 costs 5 + 32 = 37 coins. Without enough
 		// coins the countdown is skipped and the run ends.
-		coinAmoutRevive = 5 + (int)(gameLevel * 8f);
-		custoReviverTxt.text = coinAmoutRevive.ToString ();
-		if (God._god.totalCoins >= coinAmoutRevive)
+		coinAmountRevive = 5 + (int)(gameLevel * 8f);
+		custoReviverTxt.text = coinAmountRevive.ToString ();
+		if (God._god.totalCoins >= coinAmountRevive)
 		{
 			continueGroup.SetActive (true);
 		}
@@ -392,7 +392,7 @@ public class InGameSceneManager : MonoBehaviour
 	}
 	public void SetContinuar ()
 	{
-		God._god.totalCoins -= coinAmoutRevive;
+		God._god.totalCoins -= coinAmountRevive;
 		SetCoinHUD ();
 		continuar = true;
 	}
@@ -492,18 +492,18 @@ public class InGameSceneManager : MonoBehaviour
 
 			giftTopBarText.text = LocalizationManager.Localize ("[LUCK]");
 			
-			int b;
+			int best;
 			if (score > God._god.bestScore)
-				b = score;
+				best = score;
 			else
-				b = God._god.bestScore;
+				best = God._god.bestScore;
 			
 			// A low best score raises the gift level by one. Otherwise the level jumps to best /
 			// xpPerLevel * 3, integer division, so gifts track the player's skill.
-			if (b < xpNeeded/2)
+			if (best < xpNeeded/2)
 				God._god.giftLevel++;
 			else
-				God._god.giftLevel = (b/xpPerLevel) * 3;
+				God._god.giftLevel = (best/xpPerLevel) * 3;
 			
 			xpNeeded = baseXp + God._god.giftLevel * xpPerLevel;
 
@@ -514,7 +514,7 @@ public class InGameSceneManager : MonoBehaviour
 			else
 				God._god.currentGiftXp = (int)currentScore;
 
-			int _c = God._god.totalCoins;
+			int coinsBeforeGift = God._god.totalCoins;
 			fogos.SetActive (true);
 			SoundManager._soundManager.LevelUp();
 			yield return new WaitForSeconds (1);
@@ -522,7 +522,7 @@ public class InGameSceneManager : MonoBehaviour
 			receivedGiftFx.GetComponent<GiftScreen>().SetScreen();
 
 			// Waits until the gift screen has paid out coins before continuing.
-			while (_c == God._god.totalCoins)
+			while (coinsBeforeGift == God._god.totalCoins)
 				yield return null;
 			yield return new WaitForSeconds (1.3f);
 			
@@ -629,21 +629,21 @@ public class InGameSceneManager : MonoBehaviour
 	}
 	public IEnumerator Reward ()
 	{
-		bool g = false;
-		bool t = false;
-		bool b = false;
+		bool giftBarShown = false;
+		bool bestScoreShown = false;
+		bool trofeuShown = false;
 		// Remembers which panels were visible so they come back after the reward animation.
 		if (giftBarGroup.activeSelf)
 		{
-			g = true;
+			giftBarShown = true;
 		}
 		if (bestScoreGroup.activeSelf)
 		{
-			t = true;
+			bestScoreShown = true;
 		}
 		if (trofeuGroup.activeSelf)
 		{
-			b = true;
+			trofeuShown = true;
 		}
 		giftBarGroup.SetActive (false);
 		bestScoreGroup.SetActive (false);
@@ -657,15 +657,15 @@ public class InGameSceneManager : MonoBehaviour
 			newMomboBt.SetActive (true);
 		}
 		rewardGroup.SetActive (false);
-		if (g)
+		if (giftBarShown)
 		{
 			giftBarGroup.SetActive (true);
 		}
-		if (t)
+		if (bestScoreShown)
 		{
 			bestScoreGroup.SetActive (true);
 		}
-		if (b)
+		if (trofeuShown)
 		{
 			trofeuGroup.SetActive (true);
 		}
